@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InputListener : MonoBehaviour
+{
+    public InputSettings_SO inputSettings;
+}
