@@ -46,7 +46,7 @@ public class CustomTimer
         }
     }
 
-    public CustomTimer(float timer, bool looping)
+    public CustomTimer(float timer, bool looping = false)
     {
         this.timer = timer;
         this.looping = looping;

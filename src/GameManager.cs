@@ -8,6 +8,8 @@ public class GameManager : Singleton<GameManager>
 
     public GameStates State { get; private set; }
 
+    public delegate void GameStateChange();
+
     public event GameStateChange GameStarted;
     public event GameStateChange GameMenu;
     public event GameStateChange GamePlayed;
@@ -54,6 +56,8 @@ public class GameManager : Singleton<GameManager>
     [HideInInspector] public int vibrationActive = 1;
 
     #endregion
+
+    public delegate void GameActionSwitch(bool on);
 
     public event GameActionSwitch TimeSlowed;
 

@@ -4,6 +4,8 @@ public class SaveManager : Singleton<SaveManager>
 {
     public SaveSettings_SO saveSettings;
 
+    public delegate void SaveAction();
+
     public event SaveAction DatasSaved;
     public event SaveAction DatasLoaded;
 

@@ -9,6 +9,8 @@ public class UnlockablesManager : Singleton<UnlockablesManager>
 
     public int PickedKnifeTypeID { get; set; }
 
+    public delegate void UnlockableSelection(KnifeType_SO knifeType, bool next, bool picked);
+
     public event UnlockableSelection KnifeSelected;
 
     void Awake()

@@ -1,0 +1,8 @@
+// Stand-in for Unity's KeyCode: the key that src/ reads.
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        LeftAlt
+    }
+}

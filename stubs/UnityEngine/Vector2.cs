@@ -1,0 +1,34 @@
+// Stand-in for Unity's Vector2.
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2 right => new Vector2(1, 0);
+
+        public static float Distance(Vector2 a, Vector2 b)
+        {
+            return (float)System.Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+        }
+
+        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+        public static bool operator ==(Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
+        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+
+        public override bool Equals(object other) => other is Vector2 v && this == v;
+        public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() << 2;
+        public override string ToString() => $"({x:0.##}, {y:0.##})";
+    }
+}
