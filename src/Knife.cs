@@ -223,8 +223,8 @@ public class Knife : MonoBehaviour
 
     protected virtual void Fall()
     {
-        Singleton<GameManager>.instance.DecreaseHealth();
         Singleton<KnifeSpawner>.instance.DespawnKnife(this, false);
+        Singleton<GameManager>.instance.DecreaseHealth();
         KnifeFell?.Invoke();
     }
 
