@@ -17,8 +17,6 @@ public class AlphaTweener : Tweener
     
     Color color;
 
-    public event GameAction FinishedTweening;
-
     void Awake()
     {        
         GameManager.instance.GamePlayed += ResetTween;

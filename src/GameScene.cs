@@ -76,7 +76,7 @@ public static class GameScene
         SlowPowerup slowKnife = KnifePrefab<SlowPowerup>(prefabs, "Slow Knife", Knife.KnifeType.Slow, knivesSettings, inputSettings, afterImageSettings);
         slowKnife.hasLifetime = true;
         slowKnife.isConsumable = true;
-        slowKnife.lifetime = 6;
+        slowKnife.lifetime = 4;
         slowKnife.lifetimePercentToBeginFading = 0.7f;
         slowKnife.slowRatio = 0.5f;
         slowKnife.shadowSprite = Child(slowKnife.gameObject, "Shadow", Vector3.zero).AddComponent<SpriteRenderer>();

@@ -17,7 +17,7 @@ public class Tweener : MonoBehaviour
         get => time / duration;
     }
 
-    public event GameAction FinishedTweening;
+    public GameAction FinishedTweening;
 
     public virtual void Play(float start, float end, float duration)
     {
