@@ -135,7 +135,6 @@ public static class GameScene
         spawner.powerupsInfos.Add(PowerupInfo(badKnife, 2, 10));
         spawner.powerupsInfos.Add(PowerupInfo(doubleKnife, 2, 10));
         spawner.powerupsInfos.Add(PowerupInfo(slowKnife, 3, 10));
-        spawner.startDelay = 1;
         spawner.minKnifeSpawnTimespan = 1.5f;
         spawner.maxKnifeSpawnTimespan = 2.5f;
         spawner.minSpawnHeight = spawnMin;

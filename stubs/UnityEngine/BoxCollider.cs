@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class BoxCollider : Component
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
 
         Vector3 Scaled(Vector3 v)
@@ -12,9 +11,9 @@ namespace UnityEngine
             return new Vector3(v.x * Mathf.Abs(s.x), v.y * Mathf.Abs(s.y), v.z * Mathf.Abs(s.z));
         }
 
-        internal Vector3 Min => transform.position + Scaled(center) - Scaled(size) * 0.5f;
+        internal Vector3 Min => transform.position - Scaled(size) * 0.5f;
 
-        internal Vector3 Max => transform.position + Scaled(center) + Scaled(size) * 0.5f;
+        internal Vector3 Max => transform.position + Scaled(size) * 0.5f;
 
         internal bool Hit(Ray ray)
         {

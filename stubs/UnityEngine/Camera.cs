@@ -54,7 +54,7 @@ namespace UnityEngine
 
         public Ray ViewportPointToRay(Vector3 v)
         {
-            return new Ray(ViewportToWorldPoint(new Vector3(v.x, v.y, 0)), Vector3.forward);
+            return new Ray(ViewportToWorldPoint(new Vector3(v.x, v.y, 0)));
         }
     }
 }

@@ -1,15 +1,13 @@
-// Stand-in for Unity's Ray.
+// Stand-in for Unity's Ray: every ray here runs along +z, so only its origin is kept.
 namespace UnityEngine
 {
     public struct Ray
     {
         public Vector3 origin;
-        public Vector3 direction;
 
-        public Ray(Vector3 origin, Vector3 direction)
+        public Ray(Vector3 origin)
         {
             this.origin = origin;
-            this.direction = direction;
         }
     }
 }

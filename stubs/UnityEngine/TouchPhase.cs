@@ -6,7 +6,6 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 }

@@ -29,6 +29,5 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is Vector2 v && this == v;
         public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() << 2;
-        public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 }
