@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -18,5 +20,17 @@ public class StartTests
         Assert.DoesNotContain("PlayPage", look);
         Assert.DoesNotContain("PausePage", look);
         Assert.DoesNotContain("EndPage", look);
+    }
+
+    [Fact]
+    public void SpawnHeightMarkersAreHiddenInPlay()
+    {
+        Session game = new Session();
+
+        SpriteRenderer[] markers = Session.Active<SpriteRenderer>().Where(s => s.gameObject.name.StartsWith("Spawn M")).ToArray();
+
+        Assert.Equal(new[] { "Spawn Min", "Spawn Max" }, markers.Select(s => s.sprite.name));
+        Assert.All(markers, s => Assert.False(s.enabled));
+        Assert.DoesNotContain("Spawn M", game.Run("look"));
     }
 }

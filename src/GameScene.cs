@@ -126,8 +126,12 @@ public static class GameScene
 
         GameObject spawnMin = new GameObject("Spawn Min");
         spawnMin.transform.position = new Vector3(0, -3.5f, 0);
+        spawnMin.AddComponent<SpriteRenderer>().sprite = new Sprite("Spawn Min");
+        spawnMin.AddComponent<RendererDisabler>();
         GameObject spawnMax = new GameObject("Spawn Max");
         spawnMax.transform.position = new Vector3(0, -1.5f, 0);
+        spawnMax.AddComponent<SpriteRenderer>().sprite = new Sprite("Spawn Max");
+        spawnMax.AddComponent<RendererDisabler>();
 
         KnifeSpawner spawner = new GameObject("KnifeSpawner").AddComponent<KnifeSpawner>();
         spawner.maxKnivesCount = 4;
