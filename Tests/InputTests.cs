@@ -106,6 +106,7 @@ public class InputTests
         Assert.Contains("Pinched out", output);
         Assert.True(grown > 1.2f);
         Assert.True(Ball.transform.localScale.x < grown);
+        Assert.DoesNotContain("Pinched", test.Run("pinch 100 300 180 300 40 0.5"));
     }
 
     [Fact]

@@ -53,7 +53,14 @@ public class AlphaTweener : Tweener
                 }
                 
                 color.a = Mathf.Lerp(0, intensity, Progress);
-                image.color = color;
+                if(isSprite)
+                {
+                    spriteRenderer.color = color;
+                }
+                else
+                {
+                    image.color = color;
+                }
 
                 if(ping)
                 {
@@ -121,6 +128,10 @@ public class AlphaTweener : Tweener
         if(!isSprite)
         {
             image.color = color;
+        }
+        else
+        {
+            spriteRenderer.color = color;
         }
 
         tweening = false;

@@ -37,6 +37,7 @@ public class GameManager : Singleton<GameManager>
     public float invulnerabilityTimeAfterTakingDamage;
 
     protected CustomTimer invulnerabilityTimer;
+    protected float scoreBeforeContinue;
 
     public int CurrentHealth { get; set; }
     public int CurrentCombo { get; set; }
@@ -125,7 +126,7 @@ public class GameManager : Singleton<GameManager>
 
     public void CheckBestScore()
     {
-        TotalScore += Score;
+        TotalScore += Rewarded ? Score - scoreBeforeContinue : Score;
 
         if (Score >= BestScore)
         {
@@ -172,10 +173,12 @@ public class GameManager : Singleton<GameManager>
         if (rewarded)
         {
             CurrentHealth = 1;
+            scoreBeforeContinue = Score;
         }
         else
         {
             Score = 0;
+            CurrentHealth = maxHealth;
         }
         knivesTimeScaleBeforePausing = 1;
         CurrentCombo = 0;

@@ -257,7 +257,7 @@ public class InputManager : Singleton<InputManager>
     private void TriggerSwipe(Vector2 currentTouch)
     {
         State = InputStates.Swipe;
-        Swiped(SwipeDirection(currentTouch));
+        Swiped?.Invoke(SwipeDirection(currentTouch));
     }
 
     private void TriggerDrag()
@@ -279,7 +279,7 @@ public class InputManager : Singleton<InputManager>
         PinchListener target = Singleton<PlayerInput>.instance.GetInputListener<PinchListener>(P1);
         PinchListener target2 = Singleton<PlayerInput>.instance.GetInputListener<PinchListener>(P2);
 
-        if (target == target2)
+        if (target != null && target == target2)
         {
             State = InputStates.Pinch;
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Knife : MonoBehaviour
@@ -24,7 +25,7 @@ public class Knife : MonoBehaviour
     protected Rigidbody rigidbody;
     protected SpriteRenderer renderer;
 
-    protected GameObject tapParticle;
+    protected Queue<GameObject> tapParticles = new Queue<GameObject>();
 
     protected KnifePositionIndicator positionIndicator;
 
@@ -123,7 +124,8 @@ public class Knife : MonoBehaviour
             Singleton<AudioManager>.instance.Play("Woosh", false);
 
             // Spawn Particle effect
-            tapParticle = Singleton<PoolManager>.instance.Spawn("Sparks Particle", transform.position);
+            GameObject tapParticle = Singleton<PoolManager>.instance.Spawn("Sparks Particle", transform.position);
+            tapParticles.Enqueue(tapParticle);
             tapParticle.GetComponent<ParticleSystem>().Stop();
             tapParticle.GetComponent<ParticleSystem>().Play();
             Invoke("DespawnTapParticle", 1f);
@@ -257,6 +259,6 @@ public class Knife : MonoBehaviour
     // Event Handlers
     protected void DespawnTapParticle()
     {
-        Singleton<PoolManager>.instance.Despawn("Sparks Particle", tapParticle);
+        Singleton<PoolManager>.instance.Despawn("Sparks Particle", tapParticles.Dequeue());
     }
 }

@@ -172,7 +172,7 @@ public class KnifeSpawner : Singleton<KnifeSpawner>
         int rand = UnityEngine.Random.Range(0, 100);
 
         // if rand is lower than chances, return false
-        if (rand <= RegularKnifeSpawnProbability)
+        if (rand < RegularKnifeSpawnProbability)
         {
             return false;
         }
