@@ -5,21 +5,21 @@ public static class Components<T>
     /// <summary>
     /// Searches children only while the cached value is null and stores the result through the ref.
     /// </summary>
-    public static T SearchComponent(MonoBehaviour obj, ref T var)
+    public static T SearchComponent(MonoBehaviour obj, ref T cached)
     {
-        if(var == null)
+        if(cached == null)
         {
-            var = obj.GetComponentInChildren<T>();  
+            cached = obj.GetComponentInChildren<T>();  
         }
-        return var;
+        return cached;
     }
 
-    public static T[] SearchComponents(MonoBehaviour obj, ref T[] var)
+    public static T[] SearchComponents(MonoBehaviour obj, ref T[] cached)
     {
-        if(var == null)
+        if(cached == null)
         {
-            var = obj.GetComponentsInChildren<T>();
+            cached = obj.GetComponentsInChildren<T>();
         }
-        return var;
+        return cached;
     }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class CustomTimer
 {
-    float timer;
-    float m_Timer;
+    float duration;
+    float m_Elapsed;
 
     bool looping;
     bool m_Active;
@@ -12,7 +12,7 @@ public class CustomTimer
 
     public float Progress
     {
-        get => m_Timer / timer;
+        get => m_Elapsed / duration;
     }
 
     /// <summary>
@@ -25,11 +25,11 @@ public class CustomTimer
         {
             if(Active)
             {
-                if(m_Timer >= timer)
+                if(m_Elapsed >= duration)
                 {
                     if(looping)
                     {
-                        m_Timer -= timer;
+                        m_Elapsed -= duration;
                     }
                     else
                     {
@@ -39,16 +39,16 @@ public class CustomTimer
                 }
                 else
                 {
-                    m_Timer += Time.deltaTime;
+                    m_Elapsed += Time.deltaTime;
                 }
             }
             return false;
         }
     }
 
-    public CustomTimer(float timer, bool looping = false)
+    public CustomTimer(float duration, bool looping = false)
     {
-        this.timer = timer;
+        this.duration = duration;
         this.looping = looping;
     }
 
@@ -59,7 +59,7 @@ public class CustomTimer
 
     public void Stop()
     {
-        m_Timer = 0;
+        m_Elapsed = 0;
         Active = false;
     }
 }

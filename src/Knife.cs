@@ -29,7 +29,7 @@ public class Knife : MonoBehaviour
 
     protected KnifePositionIndicator positionIndicator;
 
-    protected Vector2 ScreenCoords
+    protected Vector2 ViewportCoords
     {
         get
         {
@@ -41,19 +41,19 @@ public class Knife : MonoBehaviour
     {
         get
         {
-            Vector2 screenCoords = ScreenCoords;
+            Vector2 viewportCoords = ViewportCoords;
 
-            if (screenCoords.y > 1)
+            if (viewportCoords.y > 1)
             {
                 return InputManager.Directions.Up;
             }
-            else if (screenCoords.y < 0)
+            else if (viewportCoords.y < 0)
             {
                 return InputManager.Directions.Down;
             }
             else
             {
-                if (screenCoords.x < 0.5f)
+                if (viewportCoords.x < 0.5f)
                 {
                     return InputManager.Directions.Left;
                 }
@@ -119,7 +119,7 @@ public class Knife : MonoBehaviour
     public virtual void Juggle()
     {
         // if touch position is within an inputListener with a Tap behaviour, juggle
-        if (Singleton<PlayerInput>.instance.ValidJuggleTap(ScreenCoords))
+        if (Singleton<PlayerInput>.instance.ValidJuggleTap(ViewportCoords))
         {
             Singleton<AudioManager>.instance.Play("Woosh", false);
 
@@ -208,7 +208,7 @@ public class Knife : MonoBehaviour
             }
 
             // update indicator pos
-            positionIndicator.UpdateIndicator(ScreenCoords);
+            positionIndicator.UpdateIndicator(ViewportCoords);
         }
         else
         {

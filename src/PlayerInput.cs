@@ -18,9 +18,9 @@ public class PlayerInput : Singleton<PlayerInput>
         Singleton<InputManager>.instance.Pinched += OnPinch;
     }
 
-    public bool ValidJuggleTap(Vector2 screenCoords)
+    public bool ValidJuggleTap(Vector2 viewportCoords)
     {
-        if (Physics.Raycast(Camera.main.ViewportPointToRay(screenCoords), Mathf.Infinity, validTapLayer))
+        if (Physics.Raycast(Camera.main.ViewportPointToRay(viewportCoords), Mathf.Infinity, validTapLayer))
         {
             return true;
         }
