@@ -33,7 +33,7 @@ public class Knife : MonoBehaviour
     {
         get
         {
-            return (Vector2)Camera.main.WorldToViewportPoint(transform.position);
+            return Camera.main.WorldToViewportPoint(transform.position);
         }
     }
 

@@ -214,12 +214,12 @@ public class KnifeSpawner : Singleton<KnifeSpawner>
         // run rand against probs
         for (int i = 0; i < powerupProbs.Count; i++)
         {
-            if (rand <= (float)powerupProbs[i].probability / totalProb + addition)
+            if (rand <= powerupProbs[i].probability / totalProb + addition)
             {
                 return powerupProbs[i].powerupName;
             }
 
-            addition += (float)powerupProbs[i].probability / totalProb;
+            addition += powerupProbs[i].probability / totalProb;
         }
 
         return "";
