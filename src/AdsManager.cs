@@ -22,13 +22,9 @@ public class AdsManager : Singleton<AdsManager>
 
     private void RequestBanner()
     {
-        string adUnitId = adMobID;
+        bannerView = new BannerView(adMobID, AdSize.Banner, AdPosition.Top);
 
-        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
-
-        AdRequest request = new AdRequest.Builder().Build();
-
-        bannerView.LoadAd(request);
+        bannerView.LoadAd(new AdRequest.Builder().Build());
     }
 
     public void ShowRewardedAd()

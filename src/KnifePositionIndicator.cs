@@ -16,8 +16,7 @@ public class KnifePositionIndicator : MonoBehaviour
         float size = 1f / knifeCoords.y;
         transform.localScale = new Vector3(size, size, 1f);
         renderer.sortingOrder = (int)(size * 10);
-        Vector2 coords = new Vector2(knifeCoords.x, 1f);
-        transform.position = Camera.main.ViewportToWorldPoint(coords);
+        transform.position = Camera.main.ViewportToWorldPoint(new Vector2(knifeCoords.x, 1f));
         transform.Translate(Vector3.down * collider.bounds.extents.y);
     }
 }

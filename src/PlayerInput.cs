@@ -51,8 +51,7 @@ public class PlayerInput : Singleton<PlayerInput>
     {
         if(draggingObject == null)
         {
-            DragListener listener = GetInputListener<DragListener>(Singleton<InputManager>.instance.PreviousTouchPosition);
-            draggingObject = listener; 
+            draggingObject = GetInputListener<DragListener>(Singleton<InputManager>.instance.PreviousTouchPosition);
         }
 
         draggingObject?.onTrigger?.Invoke();
@@ -71,8 +70,7 @@ public class PlayerInput : Singleton<PlayerInput>
     {
         if(pinchingObject == null)
         {
-            PinchListener listener = GetInputListener<PinchListener>(Singleton<InputManager>.instance.TapStartPosition);
-            pinchingObject = listener;
+            pinchingObject = GetInputListener<PinchListener>(Singleton<InputManager>.instance.TapStartPosition);
         }
 
         pinchingObject?.onValueTrigger?.Invoke(value);
@@ -103,7 +101,6 @@ public class PlayerInput : Singleton<PlayerInput>
         }
 
         // Check for general listener
-        listener = GetComponent<T>();
-        return listener;
+        return GetComponent<T>();
     }
 }

@@ -77,9 +77,6 @@ public class TestBalls : MonoBehaviour
     /// </summary>
     public void OnPinch(float deltaZoom)
     {  
-        Vector3 scaleFactor;
-        scaleFactor = new Vector3(deltaZoom, deltaZoom, deltaZoom);
-
-        transform.localScale += scaleFactor * Time.deltaTime;
+        transform.localScale += new Vector3(deltaZoom, deltaZoom, deltaZoom) * Time.deltaTime;
     }
 }

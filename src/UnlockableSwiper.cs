@@ -4,7 +4,6 @@ public class UnlockableSwiper : MonoBehaviour
 {
     public void OnSwipe(int dir)
     {
-        InputManager.Directions direction = (InputManager.Directions)dir;
-        Singleton<UnlockablesManager>.instance.ChangeSelection(direction);
+        Singleton<UnlockablesManager>.instance.ChangeSelection((InputManager.Directions)dir);
     }
 }
